@@ -26,6 +26,7 @@ public class CCodigoAnim : MonoBehaviour
 		{
 			transform.position = new Vector3(transform.position.x,_minY,transform.position.z);
 			enabled = false;
+			return;
 		}
 
 		_vel += _grav * Time.deltaTime;
