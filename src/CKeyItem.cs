@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CKeyItem : MonoBehaviour
+{
+	public ItemType _itemType;
+
+	public Sprite GetSprite()
+	{
+		return GetComponent<SpriteRenderer>().sprite;
+	}
+}

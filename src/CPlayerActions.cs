@@ -1,0 +1,4 @@
+public class CPlayerActions
+{
+	public CPlayerAction Accept = new CPlayerAction("Submit");
+}

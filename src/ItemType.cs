@@ -1,0 +1,6 @@
+public enum ItemType
+{
+	Key,
+	Picture,
+	Drawing
+}
