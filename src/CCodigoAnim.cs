@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 
 
 /// <summary>
-/// Once it reaches _minY, this component disables itself so later frames no longer move the object.
+/// Once it reaches _minY, the object rests there and this component disables itself.
 /// </summary>
 public class CCodigoAnim : MonoBehaviour
 {
