@@ -19,17 +19,17 @@ public class CItemManager : MonoBehaviour
         GameObject[] items = Resources.LoadAll<GameObject>("Items/");
         for (int i = 0; i < items.Length; i++)
         {
-            CKeyItem temp = items[i].GetComponent<CKeyItem>();
-			Debug.Log("ASDASD "+temp._itemType);
+            CKeyItem item = items[i].GetComponent<CKeyItem>();
+			Debug.Log("ASDASD "+item._itemType);
 
             // Only the first prefab loaded for each item type is kept; later ones with the same
             // type are skipped.
-            if(_items.ContainsKey(temp._itemType))
+            if(_items.ContainsKey(item._itemType))
                 continue;
             
                 
 
-            _items.Add(temp._itemType, temp.gameObject);
+            _items.Add(item._itemType, item.gameObject);
         }
     }
 
@@ -45,7 +45,7 @@ public class CItemManager : MonoBehaviour
     public void SpawnItem(ItemType type, Vector3 pos)
     {
 
-        GameObject key = GameObject.Instantiate(_items[type]);
-        key.transform.position = pos;
+        GameObject item = GameObject.Instantiate(_items[type]);
+        item.transform.position = pos;
     }
 }
